@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GunScript : MonoBehaviour
+{
+	[System.NonSerialized]
+	public static bool isDroneActive;
+}
