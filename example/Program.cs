@@ -14,16 +14,7 @@ public static class Program
         Start();
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
-        {
-            try
-            {
-                Run(line);
-            }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is InvalidCastException)
-            {
-                Console.WriteLine("Cannot run \"" + line + "\": " + e.Message);
-            }
-        }
+            Run(line);
         if (Engine.quit)
             Console.WriteLine("The game quit.");
     }

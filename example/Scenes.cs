@@ -31,7 +31,6 @@ public static class Scenes
         fireStick.AddComponent<GUITexture>().pixelInset = new Rect(Screen.width - stickSize, 0, stickSize, stickSize);
 
         var tank = new GameObject("Player Tank");
-        tank.AddComponent<CharacterController>();
         tank.AddComponent<AudioSource>();
         var control = tank.AddComponent<FirstPersonControl>();
         control.moveTouchPad = moveStick.AddComponent<LeftJoystick>();

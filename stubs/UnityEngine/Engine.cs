@@ -29,7 +29,6 @@ namespace UnityEngine
         internal static Vector2? click;
         internal static bool anyKey;
         internal static int pendingLevel = -1;
-        internal static bool loading;
         internal static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
         internal static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
@@ -105,10 +104,7 @@ namespace UnityEngine
                 scene.Remove(gameObject);
             }
             Application.loadedLevel = level;
-            loading = true;
             sceneBuilder(level);
-            loading = false;
-            foreach (MonoBehaviour behaviour in Behaviours()) Send(behaviour, "Awake");
         }
 
         static List<MonoBehaviour> Behaviours() => scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();

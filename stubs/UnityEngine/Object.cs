@@ -96,15 +96,14 @@ namespace UnityEngine
             component.name = name;
             component.gameObject = this;
             components.Add(component);
-            if (Engine.scene.Contains(this) && !Engine.loading) Engine.Send(component, "Awake");
+            if (Engine.scene.Contains(this)) Engine.Send(component, "Awake");
             return component;
         }
 
         internal void Enter()
         {
             Engine.scene.Add(this);
-            if (!Engine.loading)
-                foreach (Component component in components.ToArray()) Engine.Send(component, "Awake");
+            foreach (Component component in components.ToArray()) Engine.Send(component, "Awake");
         }
     }
 
