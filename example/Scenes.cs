@@ -24,6 +24,7 @@ public static class Scenes
 
     static void Mission()
     {
+        new GameObject("BackgroundSoundObject").AddComponent<AudioSource>();
         int stickSize = (int)(Screen.height * 0.18f);
         var moveStick = new GameObject("LeftJoystick");
         moveStick.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, stickSize * 2, stickSize * 2);

@@ -44,7 +44,7 @@ public class FirstPersonControl : MonoBehaviour
 	public static bool isFuelStart=false;
 	bool isFuelEnd=false;
 
-	void Wake (){
+	void Awake (){
 		DontDestroyOnLoad(GameObject.Find("BackgroundSoundObject"));
 	}
 	// Use this for initialization

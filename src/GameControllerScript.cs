@@ -312,9 +312,9 @@ public class GameControllerScript : MonoBehaviour
         {
             int helpShow = PlayerPrefs.GetInt("Help Show");
             print(helpShow);
-            // On the second visit Start has already stored 2, so only isHelpScreenEnabled keeps
-            // this check open until a key is pressed.
-            if (helpShow != 2 || isHelpScreenEnabled)
+            // Start has already moved the stored value on, so only isHelpScreenEnabled keeps this
+            // check open until a key is pressed.
+            if (isHelpScreenEnabled)
             {
                 if (Input.anyKeyDown)
                 {
@@ -373,8 +373,7 @@ public class GameControllerScript : MonoBehaviour
             }
             if (GUI.Button(new Rect(restartX, restartY, restartWidth, restartHeight), string.Empty, gUISkin.customStyles[0]))
             {
-                // Statics survive the scene load, so they are reset before LoadLevel. The drone
-                // flag is cleared here because RefershAllGame does not touch it.
+                // Statics survive the scene load, so they are reset before LoadLevel.
                 isPause = false;
                 GunScript.isDroneActive = false;
                 StartCoroutine(Load());
@@ -576,6 +575,7 @@ public class GameControllerScript : MonoBehaviour
         tankDestroyedCount = 0;
         xpPoint = 0;
         isTunnelCollider = false;
+        GunScript.isDroneActive = false;
     }
 
     /// <summary>

@@ -180,7 +180,7 @@ public class MainMenuUI : MonoBehaviour {
 				else{
 					PlayerPrefs.SetString("Sound Status", "True");
 				}
-				isSoundOff = true;
+				isSoundOff = soundStatus != "True";
 			}
 			
 			GUI.DrawTexture (new Rect (mainButtonX, mainButtonY, mainButtonWidth, mainButtonHeight), missionBtn);

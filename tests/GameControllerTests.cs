@@ -100,7 +100,7 @@ public class GameControllerTests : GameTest
     {
         Mission(1);
         GameObject oldTank = GameObject.Find("Player Tank");
-        Run("set EnemyBulletCollision.isPlayerDestroyed true");
+        Run("set EnemyBulletCollision.isPlayerDestroyed true", "set GunScript.isDroneActive true");
         Set("tankDestroyedCount 3", "cannonRocket 10");
         Run("wait 0.04");
         Assert.NotNull(Shown("Mission Failed "));
@@ -110,6 +110,7 @@ public class GameControllerTests : GameTest
         Assert.False(EnemyBulletCollision.isPlayerDestroyed);
         Assert.Equal(0, GameControllerScript.tankDestroyedCount);
         Assert.Equal(25, GameControllerScript.cannonRocket);
+        Assert.False(GunScript.isDroneActive);
     }
 
     [Fact]
@@ -130,5 +131,6 @@ public class GameControllerTests : GameTest
         Click(Buttons[3]);
         Assert.Equal(0, Application.loadedLevel);
         Assert.Equal(0, GameControllerScript.tankDestroyedCount);
+        Assert.NotNull(GameObject.Find("BackgroundSoundObject"));
     }
 }

@@ -31,9 +31,11 @@ public class MenuTests : GameTest
     {
         Click("soundOn");
         Assert.Equal("True", PlayerPrefs.GetString("Sound Status"));
+        Assert.True(MainMenuUI.isSoundOff);
         Run("wait 0.04");
         Click("soundOff");
         Assert.Equal("False", PlayerPrefs.GetString("Sound Status"));
+        Assert.False(MainMenuUI.isSoundOff);
     }
 
     [Fact]

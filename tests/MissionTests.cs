@@ -13,6 +13,9 @@ public class MissionTests : GameTest
         Run("key Space");
         Assert.False(help.activeSelf);
         Assert.False(GameControllerScript.isHelpScreenEnabled);
+        Run("set GameControllerScript.tankDestroyedCount 2", "key Space");
+        Assert.DoesNotContain("Exception", log.ToString());
+        Assert.Equal("Well done. Now 5 tanks left. Take them out. ", Tip);
     }
 
     [Fact]
