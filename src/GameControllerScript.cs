@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -405,12 +404,12 @@ public class GameControllerScript : MonoBehaviour
             // containers. Both also require reaching the tunnel.
             if (Application.loadedLevel == 1)
             {
-                statusText = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" Mission Status: \n  Destroy the enemy tanks  (", (object)tankDestroyedCount), " / 7)\n"), "  Destroy the machine guns  ("), (object)machineGunDestroyedCount), " / 2)\n"), "  Destroy the oil container  ("), (object)oilTankerDestroyedCount), " / 2)\n"), "  Destroy the cannon guns  ("), (object)cannonGunDestroyedCount), " / 4)\n"), "  Destroy the rocket lanucher  ("), (object)rocketLauncherCount), " / 1)\n"), "  Escape from the place");
+                statusText = " Mission Status: \n  Destroy the enemy tanks  (" + tankDestroyedCount + " / 7)\n" + "  Destroy the machine guns  (" + machineGunDestroyedCount + " / 2)\n" + "  Destroy the oil container  (" + oilTankerDestroyedCount + " / 2)\n" + "  Destroy the cannon guns  (" + cannonGunDestroyedCount + " / 4)\n" + "  Destroy the rocket lanucher  (" + rocketLauncherCount + " / 1)\n" + "  Escape from the place";
                 GUI.Label(new Rect((float)(labelX + labelWidth / 18), (float)(labelY + labelHeight / 16), (float)labelWidth, (float)labelHeight), statusText, gUISkin.customStyles[2]);
             }
             else if (Application.loadedLevel == 2)
             {
-                statusText = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" Mission Status: \n\n  Destroy the enemy tanks  (", (object)tankDestroyedCount), " / 12)\n"), "  Destroy the machine guns  ("), (object)machineGunDestroyedCount), " / 8)\n"), "  Destroy the oil container  ("), (object)oilTankerDestroyedCount), " /10)\n"), "  Escape from the place");
+                statusText = " Mission Status: \n\n  Destroy the enemy tanks  (" + tankDestroyedCount + " / 12)\n" + "  Destroy the machine guns  (" + machineGunDestroyedCount + " / 8)\n" + "  Destroy the oil container  (" + oilTankerDestroyedCount + " /10)\n" + "  Escape from the place";
                 GUI.Label(new Rect((float)(labelX + labelWidth / 18), (float)(labelY + labelHeight / 16), (float)labelWidth, (float)labelHeight), statusText, gUISkin.customStyles[2]);
             }
         }
@@ -611,7 +610,7 @@ public class GameControllerScript : MonoBehaviour
         }
         if (tankDestroyedCount == 0)
         {
-            messageString = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Destroy ", (object)tankTotal), " enemy tanks around you.");
+            messageString = "Destroy " + tankTotal + " enemy tanks around you.";
         }
         // The flag is consumed here, so this message is set for a single call. The tank-count
         // block below can replace it in that same call.
@@ -629,12 +628,12 @@ public class GameControllerScript : MonoBehaviour
             if (tanksLeft % 2 == 1)
             {
                 ClearString();
-                messageString = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Well done. Now ", (object)tanksLeft), " tanks left. Take them out. ");
+                messageString = "Well done. Now " + tanksLeft + " tanks left. Take them out. ";
             }
             else if (tanksLeft % 2 == 0)
             {
                 ClearString();
-                messageString = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Nice shot. 1 more down, ", (object)tanksLeft), " tanks to go.");
+                messageString = "Nice shot. 1 more down, " + tanksLeft + " tanks to go.";
             }
             // One tank left is odd, so this replaces the odd-count text set just above.
             if (tanksLeft == 1)
