@@ -212,8 +212,8 @@ public class GameControllerScript : MonoBehaviour
         // Pause dialog is centred horizontally. At 1280x720: 474x327 at X 403, Y 81. Restart, main
         // menu and resume then stack down from Y 162 in 81-pixel steps (162, 243, 324), each 237
         // wide.
-        pauseDialogWidth = (int)((float)Screen.width / 2.7f);
-        pauseDialogeHeight = (int)((float)Screen.height / 2.2f);
+        pauseDialogWidth = (int)(Screen.width / 2.7f);
+        pauseDialogeHeight = (int)(Screen.height / 2.2f);
         pauseDialogX = Screen.width / 2 - pauseDialogWidth / 2;
         pauseDialogY = pauseDialogeHeight / 4;
         restartWidth = pauseDialogWidth / 2;
@@ -229,12 +229,12 @@ public class GameControllerScript : MonoBehaviour
         resumeX = restartX;
         resumeY = MMY + restartHeight;
         labelWidth = Screen.width / 2;
-        labelHeight = (int)((float)Screen.height / 3.2f);
+        labelHeight = (int)(Screen.height / 3.2f);
         labelX = Screen.width / 2 - labelWidth / 2;
         labelY = pauseDialogY + pauseDialogeHeight + restartHeight / 3;
         // Result panel is centred on screen. At 1280x720 it is 752x360 at (264, 180). The title,
         // detail rows and buttons below are all placed relative to it.
-        wonWidth = (int)((float)Screen.width / 1.7f);
+        wonWidth = (int)(Screen.width / 1.7f);
         wonHeight = Screen.height / 2;
         wonX = Screen.width / 2 - wonWidth / 2;
         wonY = Screen.height / 2 - wonHeight / 2;
@@ -242,7 +242,7 @@ public class GameControllerScript : MonoBehaviour
         titleHeight = wonHeight / 6;
         titleX = wonX;
         titleY = wonY;
-        detailWidth = (int)((float)wonWidth / 2.5f);
+        detailWidth = (int)(wonWidth / 2.5f);
         detailHeight = wonHeight / 10;
         detailX = wonX + detailWidth / 10;
         detailY = titleY + titleHeight + titleHeight;
@@ -250,7 +250,7 @@ public class GameControllerScript : MonoBehaviour
         earnedHeight = wonHeight / 2;
         earnedX = wonX + titleWidth / 2;
         earnedY = wonY + wonHeight / 2;
-        buttonWidth = (int)((float)wonWidth / 3.5f);
+        buttonWidth = (int)(wonWidth / 3.5f);
         buttonHeight = wonHeight / 8;
         buttonX = wonX + buttonWidth / 2;
         buttonY = wonY + wonHeight + buttonHeight / 2;
@@ -267,26 +267,18 @@ public class GameControllerScript : MonoBehaviour
                     // Rect is a struct, so pixelInset is copied, changed and assigned back.
                     // Assigning to the width through the property would not compile. The help
                     // texture is stretched to the full screen.
-                    int width = Screen.width;
                     Rect pixelInset = GameObject.Find("HelpScreenText").guiTexture.pixelInset;
-                    pixelInset.width = width;
+                    pixelInset.width = Screen.width;
+                    pixelInset.height = Screen.height;
                     GameObject.Find("HelpScreenText").guiTexture.pixelInset = pixelInset;
-                    int height = Screen.height;
-                    Rect pixelInset2 = GameObject.Find("HelpScreenText").guiTexture.pixelInset;
-                    pixelInset2.height = height;
-                    GameObject.Find("HelpScreenText").guiTexture.pixelInset = pixelInset2;
                     PlayerPrefs.SetInt("Help Show", 1);
                 }
                 else if (helpShow == 1)
                 {
-                    int width2 = Screen.width;
-                    Rect pixelInset3 = GameObject.Find("HelpScreenText").guiTexture.pixelInset;
-                    pixelInset3.width = width2;
-                    GameObject.Find("HelpScreenText").guiTexture.pixelInset = pixelInset3;
-                    int height2 = Screen.height;
-                    Rect pixelInset4 = GameObject.Find("HelpScreenText").guiTexture.pixelInset;
-                    pixelInset4.height = height2;
-                    GameObject.Find("HelpScreenText").guiTexture.pixelInset = pixelInset4;
+                    Rect pixelInset = GameObject.Find("HelpScreenText").guiTexture.pixelInset;
+                    pixelInset.width = Screen.width;
+                    pixelInset.height = Screen.height;
+                    GameObject.Find("HelpScreenText").guiTexture.pixelInset = pixelInset;
                     PlayerPrefs.SetInt("Help Show", 2);
                 }
             }
@@ -356,7 +348,7 @@ public class GameControllerScript : MonoBehaviour
             }
             if (!isPause)
             {
-                GUI.Box(new Rect((float)Screen.width * 0.24f, (float)Screen.height * 0.68f, (float)Screen.width * 0.54f, (float)Screen.height * 0.1f), string.Empty);
+                GUI.Box(new Rect(Screen.width * 0.24f, Screen.height * 0.68f, Screen.width * 0.54f, Screen.height * 0.1f), string.Empty);
             }
         }
         if (isPause)
@@ -405,12 +397,12 @@ public class GameControllerScript : MonoBehaviour
             if (Application.loadedLevel == 1)
             {
                 statusText = " Mission Status: \n  Destroy the enemy tanks  (" + tankDestroyedCount + " / 7)\n" + "  Destroy the machine guns  (" + machineGunDestroyedCount + " / 2)\n" + "  Destroy the oil container  (" + oilTankerDestroyedCount + " / 2)\n" + "  Destroy the cannon guns  (" + cannonGunDestroyedCount + " / 4)\n" + "  Destroy the rocket lanucher  (" + rocketLauncherCount + " / 1)\n" + "  Escape from the place";
-                GUI.Label(new Rect((float)(labelX + labelWidth / 18), (float)(labelY + labelHeight / 16), (float)labelWidth, (float)labelHeight), statusText, gUISkin.customStyles[2]);
+                GUI.Label(new Rect(labelX + labelWidth / 18, labelY + labelHeight / 16, labelWidth, labelHeight), statusText, gUISkin.customStyles[2]);
             }
             else if (Application.loadedLevel == 2)
             {
                 statusText = " Mission Status: \n\n  Destroy the enemy tanks  (" + tankDestroyedCount + " / 12)\n" + "  Destroy the machine guns  (" + machineGunDestroyedCount + " / 8)\n" + "  Destroy the oil container  (" + oilTankerDestroyedCount + " /10)\n" + "  Escape from the place";
-                GUI.Label(new Rect((float)(labelX + labelWidth / 18), (float)(labelY + labelHeight / 16), (float)labelWidth, (float)labelHeight), statusText, gUISkin.customStyles[2]);
+                GUI.Label(new Rect(labelX + labelWidth / 18, labelY + labelHeight / 16, labelWidth, labelHeight), statusText, gUISkin.customStyles[2]);
             }
         }
         // The level 1 win needs exact counts, so a count above its target never matches. The tank
@@ -428,7 +420,7 @@ public class GameControllerScript : MonoBehaviour
             ClearString();
             GUI.Box(new Rect(wonX, wonY, wonWidth, wonHeight), string.Empty, scoreStyle);
             GUI.Label(new Rect(titleX, titleY, titleWidth, titleHeight), "Game Status", gUISkin.customStyles[3]);
-            GUI.Label(new Rect(titleX, (float)titleY + (float)titleHeight / 1.2f, titleWidth, titleHeight), "Mission Completed ", gUISkin.customStyles[4]);
+            GUI.Label(new Rect(titleX, titleY + titleHeight / 1.2f, titleWidth, titleHeight), "Mission Completed ", gUISkin.customStyles[4]);
             GUI.Label(new Rect(detailX, detailY, detailWidth, detailHeight), "Enemy Tanks", gUISkin.customStyles[5]);
             GUI.Label(new Rect(detailX + detailWidth, detailY, detailWidth, detailHeight), tankDestroyedCount.ToString(), gUISkin.customStyles[6]);
             GUI.Label(new Rect(detailX, detailY + detailHeight, detailWidth, detailHeight), "Machine Guns", gUISkin.customStyles[5]);
@@ -446,24 +438,24 @@ public class GameControllerScript : MonoBehaviour
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 3, detailWidth, detailHeight), cannonGunDestroyedCount.ToString(), gUISkin.customStyles[6]);
             GUI.Label(new Rect(detailX, detailY + detailHeight * 4, detailWidth, detailHeight), "Oil Container", gUISkin.customStyles[5]);
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 4, detailWidth, detailHeight), oilTankerDestroyedCount.ToString(), gUISkin.customStyles[6]);
-            GUI.Label(new Rect((float)(earnedX - earnedWidth / 8), (float)earnedY - (float)earnedHeight / 2.5f, (float)earnedWidth, (float)earnedHeight), "XP Earned:", gUISkin.customStyles[3]);
+            GUI.Label(new Rect(earnedX - earnedWidth / 8, earnedY - earnedHeight / 2.5f, earnedWidth, earnedHeight), "XP Earned:", gUISkin.customStyles[3]);
             // The XP value goes in the right-hand column, 2.6 detail rows down, beside the "XP
             // Earned:" label.
-            GUI.Label(new Rect(detailX + detailWidth, (float)detailY + (float)detailHeight * 2.6f, (float)detailWidth / 1.2f, detailHeight), xpEarn.ToString(), gUISkin.customStyles[7]);
+            GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 2.6f, detailWidth / 1.2f, detailHeight), xpEarn.ToString(), gUISkin.customStyles[7]);
             if (GUI.Button(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), string.Empty))
             {
                 RefershAllGame();
                 Application.LoadLevel(0);
             }
             GUI.Label(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), "Main Menu", gUISkin.customStyles[8]);
-            if (GUI.Button(new Rect((float)wonX + (float)wonWidth - (float)buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), string.Empty))
+            if (GUI.Button(new Rect(wonX + wonWidth - buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), string.Empty))
             {
                 // "LevelSel" is stored as 2 before level 2 is loaded.
                 PlayerPrefs.SetInt("LevelSel", 2);
                 RefershAllGame();
                 Application.LoadLevel(2);
             }
-            GUI.Label(new Rect((float)wonX + (float)wonWidth - (float)buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), "Next Level", gUISkin.customStyles[8]);
+            GUI.Label(new Rect(wonX + wonWidth - buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), "Next Level", gUISkin.customStyles[8]);
         }
         else if (oilTankerDestroyedCount == 10 && machineGunDestroyedCount == 8 && tankDestroyedCount == 12 && isTunnelCollider)
         {
@@ -475,7 +467,7 @@ public class GameControllerScript : MonoBehaviour
             }
             GUI.Box(new Rect(wonX, wonY, wonWidth, wonHeight), string.Empty, scoreStyle);
             GUI.Label(new Rect(titleX, titleY, titleWidth, titleHeight), "Game Status", gUISkin.customStyles[3]);
-            GUI.Label(new Rect(titleX, (float)titleY + (float)titleHeight / 1.2f, titleWidth, titleHeight), "Mission Completed ", gUISkin.customStyles[4]);
+            GUI.Label(new Rect(titleX, titleY + titleHeight / 1.2f, titleWidth, titleHeight), "Mission Completed ", gUISkin.customStyles[4]);
             GUI.Label(new Rect(detailX, detailY, detailWidth, detailHeight), "Enemy Tanks", gUISkin.customStyles[5]);
             GUI.Label(new Rect(detailX + detailWidth, detailY, detailWidth, detailHeight), tankDestroyedCount.ToString(), gUISkin.customStyles[6]);
             GUI.Label(new Rect(detailX, detailY + detailHeight, detailWidth, detailHeight), "Machine Guns", gUISkin.customStyles[5]);
@@ -493,8 +485,8 @@ public class GameControllerScript : MonoBehaviour
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 3, detailWidth, detailHeight), cannonGunDestroyedCount.ToString(), gUISkin.customStyles[6]);
             GUI.Label(new Rect(detailX, detailY + detailHeight * 4, detailWidth, detailHeight), "Oil Container", gUISkin.customStyles[5]);
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 4, detailWidth, detailHeight), oilTankerDestroyedCount.ToString(), gUISkin.customStyles[6]);
-            GUI.Label(new Rect((float)(earnedX - earnedWidth / 8), (float)earnedY - (float)earnedHeight / 2.5f, (float)earnedWidth, (float)earnedHeight), "XP Earned:", gUISkin.customStyles[3]);
-            GUI.Label(new Rect(detailX + detailWidth, (float)detailY + (float)detailHeight * 2.6f, (float)detailWidth / 1.2f, detailHeight), xpEarn.ToString(), gUISkin.customStyles[7]);
+            GUI.Label(new Rect(earnedX - earnedWidth / 8, earnedY - earnedHeight / 2.5f, earnedWidth, earnedHeight), "XP Earned:", gUISkin.customStyles[3]);
+            GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 2.6f, detailWidth / 1.2f, detailHeight), xpEarn.ToString(), gUISkin.customStyles[7]);
             if (GUI.Button(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), string.Empty))
             {
                 RefershAllGame();
@@ -511,7 +503,7 @@ public class GameControllerScript : MonoBehaviour
             }
             GUI.Box(new Rect(wonX, wonY, wonWidth, wonHeight), string.Empty, scoreStyle);
             GUI.Label(new Rect(titleX, titleY, titleWidth, titleHeight), "Game Status", gUISkin.customStyles[3]);
-            GUI.Label(new Rect(titleX, (float)titleY + (float)titleHeight / 1.2f, titleWidth, titleHeight), "Mission Failed ", gUISkin.customStyles[4]);
+            GUI.Label(new Rect(titleX, titleY + titleHeight / 1.2f, titleWidth, titleHeight), "Mission Failed ", gUISkin.customStyles[4]);
             GUI.Label(new Rect(detailX, detailY, detailWidth, detailHeight), "Enemy Tanks", gUISkin.customStyles[5]);
             GUI.Label(new Rect(detailX + detailWidth, detailY, detailWidth, detailHeight), tankDestroyedCount.ToString(), gUISkin.customStyles[6]);
             GUI.Label(new Rect(detailX, detailY + detailHeight, detailWidth, detailHeight), "Machine Guns", gUISkin.customStyles[5]);
@@ -529,21 +521,21 @@ public class GameControllerScript : MonoBehaviour
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 3, detailWidth, detailHeight), cannonGunDestroyedCount.ToString(), gUISkin.customStyles[6]);
             GUI.Label(new Rect(detailX, detailY + detailHeight * 4, detailWidth, detailHeight), "Oil Container", gUISkin.customStyles[5]);
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 4, detailWidth, detailHeight), oilTankerDestroyedCount.ToString(), gUISkin.customStyles[6]);
-            GUI.Label(new Rect((float)(earnedX - earnedWidth / 8), (float)earnedY - (float)earnedHeight / 2.5f, (float)earnedWidth, (float)earnedHeight), "XP Earned:", gUISkin.customStyles[3]);
-            GUI.Label(new Rect(detailX + detailWidth, (float)detailY + (float)detailHeight * 2.6f, (float)detailWidth / 1.2f, detailHeight), xpEarn.ToString(), gUISkin.customStyles[7]);
+            GUI.Label(new Rect(earnedX - earnedWidth / 8, earnedY - earnedHeight / 2.5f, earnedWidth, earnedHeight), "XP Earned:", gUISkin.customStyles[3]);
+            GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 2.6f, detailWidth / 1.2f, detailHeight), xpEarn.ToString(), gUISkin.customStyles[7]);
             if (GUI.Button(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), string.Empty))
             {
                 RefershAllGame();
                 Application.LoadLevel(0);
             }
             GUI.Label(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), "Main Menu", gUISkin.customStyles[8]);
-            if (GUI.Button(new Rect((float)wonX + (float)wonWidth - (float)buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), string.Empty))
+            if (GUI.Button(new Rect(wonX + wonWidth - buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), string.Empty))
             {
                 // Restart reloads the current scene after the statics are reset.
                 RefershAllGame();
                 Application.LoadLevel(Application.loadedLevel);
             }
-            GUI.Label(new Rect((float)wonX + (float)wonWidth - (float)buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), "Restart", gUISkin.customStyles[8]);
+            GUI.Label(new Rect(wonX + wonWidth - buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), "Restart", gUISkin.customStyles[8]);
         }
     }
 

@@ -142,8 +142,6 @@ public class MainMenuUI : MonoBehaviour {
 		GUI.skin = quitSkin;
 		
 		if (isMainMenu){
-			Rect dialog = new Rect (mainDialogX, mainDialogY, mainDialogWidth, mainDialogheight	);
-			
 			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), mainMenuBG);
 			GUI.DrawTexture (new Rect (mainDialogX, mainDialogY, mainDialogWidth, mainDialogheight	), mainMenuBtnBG);
 			

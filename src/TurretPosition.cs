@@ -43,9 +43,7 @@ public class TurretPosition : MonoBehaviour
 	void  OnGUI (){
 
 	
-		// GUISkin is a reference type, so this changes the font size on guiSkin itself.
-		GUISkin customSkin = guiSkin;
-		customSkin.customStyles[1].fontSize = Screen.height/45;
+		guiSkin.customStyles[1].fontSize = Screen.height/45;
 		
     	if(GameControllerScript.isHelpScreenEnabled) 
 			fireJoyStick.gameObject.SetActive (false);
@@ -89,7 +87,7 @@ public class TurretPosition : MonoBehaviour
 		
 		if(!GameControllerScript.isHelpScreenEnabled)
 		
-			GUI.Label(new Rect(btnpauseX+(btnpauseHeight/1.9f),btnpauseY+((+btnpauseHeight)*2.55f),100,100), string.Empty +GameControllerScript.cannonRocket, customSkin.customStyles[1]);
+			GUI.Label(new Rect(btnpauseX+(btnpauseHeight/1.9f),btnpauseY+((+btnpauseHeight)*2.55f),100,100), string.Empty +GameControllerScript.cannonRocket, guiSkin.customStyles[1]);
 
 		//***** End Display Rocket *****************
 		
@@ -106,8 +104,7 @@ public class TurretPosition : MonoBehaviour
 			GameControllerScript.cannonRocket--;
 			
 			// create a new rocket
-			Transform bulletHandler;
-			bulletHandler = (Transform)Instantiate(bullet,transform.position,transform.rotation);
+			Instantiate(bullet,transform.position,transform.rotation);
 
 			//***** Start Instantiate Particle for Cannon Fire *****************
 			Vector3 position=GameObject.Find("TurretParticlePos").transform.position;
