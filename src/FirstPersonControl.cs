@@ -116,11 +116,11 @@ public float moveSpeed = 5.0f;
 				{
 					Vector3 playerPosition=GameObject.Find("Player Tank").transform.position;
 					Destroy(GameObject.Find("Player Tank"));
-					GameObject frog;
-					frog=(GameObject)Instantiate(explosion,playerPosition,Quaternion.Euler(0,0,0));
+					GameObject explosionInstance;
+					explosionInstance=(GameObject)Instantiate(explosion,playerPosition,Quaternion.Euler(0,0,0));
 					
 					
-					Destroy(frog.gameObject,2);
+					Destroy(explosionInstance.gameObject,2);
 					
 					
 					// Destroy takes effect at frame end, so this flag is what stops a second

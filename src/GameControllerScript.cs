@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Runs the pause overlay, the one-time help screen, the tank tips and the result screens. The
 /// mission counters below are static, so they outlive Application.LoadLevel. Every path that
-/// reloads a scene calls RefershAllGame first so a new run starts from zero.
+/// reloads a scene calls RefreshAllGame first so a new run starts from zero.
 /// </summary>
 [Serializable]
 public class GameControllerScript : MonoBehaviour
@@ -44,7 +44,7 @@ public class GameControllerScript : MonoBehaviour
     public static bool isHealthFall;
 
     [NonSerialized]
-    public static bool isRocketLanucherDestroyed;
+    public static bool isRocketLauncherDestroyed;
 
     [NonSerialized]
     public static bool isgameLevelTwo;
@@ -104,7 +104,7 @@ public class GameControllerScript : MonoBehaviour
 
     private int pauseDialogWidth;
 
-    private int pauseDialogeHeight;
+    private int pauseDialogHeight;
 
     private int restartX;
 
@@ -114,13 +114,13 @@ public class GameControllerScript : MonoBehaviour
 
     private int restartHeight;
 
-    private int MMX;
+    private int mainMenuX;
 
-    private int MMY;
+    private int mainMenuY;
 
-    private int MMWidth;
+    private int mainMenuWidth;
 
-    private int MMHeight;
+    private int mainMenuHeight;
 
     private int resumeX;
 
@@ -186,7 +186,7 @@ public class GameControllerScript : MonoBehaviour
 
     private bool isAdsFirePause = true;
 
-    public virtual void StartApptInitialize()
+    public virtual void StartAppInitialize()
     {
         StartAppWrapper.loadAd();
     }
@@ -213,25 +213,25 @@ public class GameControllerScript : MonoBehaviour
         // menu and resume then stack down from Y 162 in 81-pixel steps (162, 243, 324), each 237
         // wide.
         pauseDialogWidth = (int)(Screen.width / 2.7f);
-        pauseDialogeHeight = (int)(Screen.height / 2.2f);
+        pauseDialogHeight = (int)(Screen.height / 2.2f);
         pauseDialogX = Screen.width / 2 - pauseDialogWidth / 2;
-        pauseDialogY = pauseDialogeHeight / 4;
+        pauseDialogY = pauseDialogHeight / 4;
         restartWidth = pauseDialogWidth / 2;
-        restartHeight = pauseDialogeHeight / 4;
+        restartHeight = pauseDialogHeight / 4;
         restartX = Screen.width / 2 - restartWidth / 2;
-        restartY = pauseDialogY + pauseDialogeHeight / 4;
-        MMWidth = restartWidth;
-        MMHeight = restartHeight;
-        MMX = restartX;
-        MMY = restartY + MMHeight;
+        restartY = pauseDialogY + pauseDialogHeight / 4;
+        mainMenuWidth = restartWidth;
+        mainMenuHeight = restartHeight;
+        mainMenuX = restartX;
+        mainMenuY = restartY + mainMenuHeight;
         resumeWidth = restartWidth;
         resumeHeight = restartHeight;
         resumeX = restartX;
-        resumeY = MMY + restartHeight;
+        resumeY = mainMenuY + restartHeight;
         labelWidth = Screen.width / 2;
         labelHeight = (int)(Screen.height / 3.2f);
         labelX = Screen.width / 2 - labelWidth / 2;
-        labelY = pauseDialogY + pauseDialogeHeight + restartHeight / 3;
+        labelY = pauseDialogY + pauseDialogHeight + restartHeight / 3;
         // Result panel is centred on screen. At 1280x720 it is 752x360 at (264, 180). The title,
         // detail rows and buttons below are all placed relative to it.
         wonWidth = (int)(Screen.width / 1.7f);
@@ -289,7 +289,7 @@ public class GameControllerScript : MonoBehaviour
         }
         // Start loads an ad and calls show straight away, so the first show follows the load with
         // no wait.
-        StartApptInitialize();
+        StartAppInitialize();
         ShowStartApp();
     }
 
@@ -356,7 +356,7 @@ public class GameControllerScript : MonoBehaviour
             // Draw order is layering order: the black fill first, then the dialog and info panel
             // on top of it.
             GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blackFillTexture);
-            GUI.DrawTexture(new Rect(pauseDialogX, pauseDialogY, pauseDialogWidth, pauseDialogeHeight), pauseBG);
+            GUI.DrawTexture(new Rect(pauseDialogX, pauseDialogY, pauseDialogWidth, pauseDialogHeight), pauseBG);
             GUI.DrawTexture(new Rect(labelX, labelY, labelWidth, labelHeight), pauseInfBG);
             if (GUI.Button(new Rect(resumeX, resumeY, resumeWidth, resumeHeight), string.Empty, gUISkin.customStyles[0]))
             {
@@ -368,21 +368,21 @@ public class GameControllerScript : MonoBehaviour
                 isPause = false;
                 GunScript.isDroneActive = false;
                 StartCoroutine(Load());
-                RefershAllGame();
+                RefreshAllGame();
                 Application.LoadLevel(Application.loadedLevel);
             }
-            if (GUI.Button(new Rect(MMX, MMY, MMWidth, MMHeight), string.Empty, gUISkin.customStyles[0]))
+            if (GUI.Button(new Rect(mainMenuX, mainMenuY, mainMenuWidth, mainMenuHeight), string.Empty, gUISkin.customStyles[0]))
             {
                 isRepeatMusic = true;
                 isPause = false;
                 StartCoroutine(Load());
-                RefershAllGame();
+                RefreshAllGame();
                 isRepeatMusic = true;
                 Application.LoadLevel(0);
             }
             // The rocket launcher is a single bool, shown as a 0 or 1 out of 1.
             int rocketLauncherCount;
-            if (isRocketLanucherDestroyed)
+            if (isRocketLauncherDestroyed)
             {
                 rocketLauncherCount = 1;
             }
@@ -407,7 +407,7 @@ public class GameControllerScript : MonoBehaviour
         }
         // The level 1 win needs exact counts, so a count above its target never matches. The tank
         // counts 7 and 12 keep this branch and the level 2 branch apart.
-        if (oilTankerDestroyedCount == 2 && cannonGunDestroyedCount == 4 && machineGunDestroyedCount == 2 && isRocketLanucherDestroyed && tankDestroyedCount == 7 && isTunnelCollider)
+        if (oilTankerDestroyedCount == 2 && cannonGunDestroyedCount == 4 && machineGunDestroyedCount == 2 && isRocketLauncherDestroyed && tankDestroyedCount == 7 && isTunnelCollider)
         {
             // Clearing isPause keeps the pause overlay from being drawn under the result screen on
             // later frames.
@@ -426,7 +426,7 @@ public class GameControllerScript : MonoBehaviour
             GUI.Label(new Rect(detailX, detailY + detailHeight, detailWidth, detailHeight), "Machine Guns", gUISkin.customStyles[5]);
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight, detailWidth, detailHeight), machineGunDestroyedCount.ToString(), gUISkin.customStyles[6]);
             GUI.Label(new Rect(detailX, detailY + detailHeight * 2, detailWidth, detailHeight), "RocketLanucher", gUISkin.customStyles[5]);
-            if (isRocketLanucherDestroyed)
+            if (isRocketLauncherDestroyed)
             {
                 GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 2, detailWidth, detailHeight), "1", gUISkin.customStyles[6]);
             }
@@ -444,7 +444,7 @@ public class GameControllerScript : MonoBehaviour
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 2.6f, detailWidth / 1.2f, detailHeight), xpEarn.ToString(), gUISkin.customStyles[7]);
             if (GUI.Button(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), string.Empty))
             {
-                RefershAllGame();
+                RefreshAllGame();
                 Application.LoadLevel(0);
             }
             GUI.Label(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), "Main Menu", gUISkin.customStyles[8]);
@@ -452,7 +452,7 @@ public class GameControllerScript : MonoBehaviour
             {
                 // "LevelSel" is stored as 2 before level 2 is loaded.
                 PlayerPrefs.SetInt("LevelSel", 2);
-                RefershAllGame();
+                RefreshAllGame();
                 Application.LoadLevel(2);
             }
             GUI.Label(new Rect(wonX + wonWidth - buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), "Next Level", gUISkin.customStyles[8]);
@@ -473,7 +473,7 @@ public class GameControllerScript : MonoBehaviour
             GUI.Label(new Rect(detailX, detailY + detailHeight, detailWidth, detailHeight), "Machine Guns", gUISkin.customStyles[5]);
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight, detailWidth, detailHeight), machineGunDestroyedCount.ToString(), gUISkin.customStyles[6]);
             GUI.Label(new Rect(detailX, detailY + detailHeight * 2, detailWidth, detailHeight), "RocketLanucher", gUISkin.customStyles[5]);
-            if (isRocketLanucherDestroyed)
+            if (isRocketLauncherDestroyed)
             {
                 GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 2, detailWidth, detailHeight), "1", gUISkin.customStyles[6]);
             }
@@ -489,7 +489,7 @@ public class GameControllerScript : MonoBehaviour
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 2.6f, detailWidth / 1.2f, detailHeight), xpEarn.ToString(), gUISkin.customStyles[7]);
             if (GUI.Button(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), string.Empty))
             {
-                RefershAllGame();
+                RefreshAllGame();
                 Application.LoadLevel(0);
             }
             GUI.Label(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), "Main Menu", gUISkin.customStyles[8]);
@@ -509,7 +509,7 @@ public class GameControllerScript : MonoBehaviour
             GUI.Label(new Rect(detailX, detailY + detailHeight, detailWidth, detailHeight), "Machine Guns", gUISkin.customStyles[5]);
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight, detailWidth, detailHeight), machineGunDestroyedCount.ToString(), gUISkin.customStyles[6]);
             GUI.Label(new Rect(detailX, detailY + detailHeight * 2, detailWidth, detailHeight), "RocketLanucher", gUISkin.customStyles[5]);
-            if (isRocketLanucherDestroyed)
+            if (isRocketLauncherDestroyed)
             {
                 GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 2, detailWidth, detailHeight), "1", gUISkin.customStyles[6]);
             }
@@ -525,14 +525,14 @@ public class GameControllerScript : MonoBehaviour
             GUI.Label(new Rect(detailX + detailWidth, detailY + detailHeight * 2.6f, detailWidth / 1.2f, detailHeight), xpEarn.ToString(), gUISkin.customStyles[7]);
             if (GUI.Button(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), string.Empty))
             {
-                RefershAllGame();
+                RefreshAllGame();
                 Application.LoadLevel(0);
             }
             GUI.Label(new Rect(buttonX, buttonY, buttonWidth, buttonHeight), "Main Menu", gUISkin.customStyles[8]);
             if (GUI.Button(new Rect(wonX + wonWidth - buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), string.Empty))
             {
                 // Restart reloads the current scene after the statics are reset.
-                RefershAllGame();
+                RefreshAllGame();
                 Application.LoadLevel(Application.loadedLevel);
             }
             GUI.Label(new Rect(wonX + wonWidth - buttonWidth * 1.5f, buttonY, buttonWidth, buttonHeight), "Restart", gUISkin.customStyles[8]);
@@ -551,7 +551,7 @@ public class GameControllerScript : MonoBehaviour
     /// Puts the shared mission state back to its start values. The defaults here must match the
     /// field initialisers. isPause is left to the callers, which clear it themselves.
     /// </summary>
-    public virtual void RefershAllGame()
+    public virtual void RefreshAllGame()
     {
         isHelpScreenEnabled = true;
         maxHealth = 100;
@@ -562,7 +562,7 @@ public class GameControllerScript : MonoBehaviour
         oilTankerDestroyedCount = 0;
         cannonGunDestroyedCount = 0;
         machineGunDestroyedCount = 0;
-        isRocketLanucherDestroyed = false;
+        isRocketLauncherDestroyed = false;
         tankDestroyedCount = 0;
         xpPoint = 0;
         isTunnelCollider = false;

@@ -63,7 +63,7 @@ public class MainMenuUI : MonoBehaviour {
 	float SW = Screen.width;
 	float SH = Screen.height;
 	
-	public virtual void  StartApptInitialize (){
+	public virtual void  StartAppInitialize (){
 		StartAppWrapper.loadAd();
 	}
 	
@@ -127,7 +127,7 @@ public class MainMenuUI : MonoBehaviour {
 		
 		// An ad is loaded, then shown. ShowStartApp loads another one afterwards, so one is ready
 		// for the next show.
-		StartApptInitialize ();
+		StartAppInitialize ();
 		ShowStartApp ();
 	}
 	public virtual void  Update (){
@@ -230,12 +230,12 @@ public class MainMenuUI : MonoBehaviour {
 			GUI.DrawTexture (new Rect (helpImageX, helpImageY, helpImageWidth, helpImageHeight), leve1s[i]);
 			
 			// GetInt returns 0 when "LevelSel" has never been saved.
-			int levelRechead = PlayerPrefs.GetInt("LevelSel");//get the level 
-			print("levelRechead "+levelRechead);
+			int levelReached = PlayerPrefs.GetInt("LevelSel");//get the level 
+			print("levelReached "+levelReached);
 			
 			// The lock overlay appears only on the second mission while the saved "LevelSel" value
 			// is not 2. A missing key reads as 0, so a fresh install shows it locked.
-			if(i == 1 && levelRechead !=2)
+			if(i == 1 && levelReached !=2)
 			GUI.DrawTexture (new Rect (startButtonX + startButtonHeight/2, arrowButtonY + startButtonHeight/0.7f, startButtonWidth/2, startButtonHeight*1.4f),lockText);
 			
 			
@@ -251,7 +251,7 @@ public class MainMenuUI : MonoBehaviour {
 					StartCoroutine(Load());
 					Application.LoadLevel(i+1);
 					}
-					else if(i ==1 && levelRechead ==2){
+					else if(i ==1 && levelReached ==2){
 						StartCoroutine(Load());
 						Application.LoadLevel(i+1);
 					}

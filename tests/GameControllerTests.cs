@@ -55,7 +55,7 @@ public class GameControllerTests : GameTest
     public void Mission1CompletedBanksXpAndNextLevelUnlocksMission2()
     {
         Mission(1);
-        Set("tankDestroyedCount 7", "machineGunDestroyedCount 2", "oilTankerDestroyedCount 2", "cannonGunDestroyedCount 4", "isRocketLanucherDestroyed true", "isTunnelCollider true", "xpPoint 50");
+        Set("tankDestroyedCount 7", "machineGunDestroyedCount 2", "oilTankerDestroyedCount 2", "cannonGunDestroyedCount 4", "isRocketLauncherDestroyed true", "isTunnelCollider true", "xpPoint 50");
         Run("wait 0.04");
         Assert.NotNull(Shown("Mission Completed "));
         Assert.Equal(50, PlayerPrefs.GetInt("XPPoint"));
@@ -69,7 +69,7 @@ public class GameControllerTests : GameTest
     {
         Mission(1);
         PlayerPrefs.SetInt("XPPoint", 100);
-        Set("tankDestroyedCount 8", "machineGunDestroyedCount 2", "oilTankerDestroyedCount 2", "cannonGunDestroyedCount 4", "isRocketLanucherDestroyed true", "isTunnelCollider true", "xpPoint 50");
+        Set("tankDestroyedCount 8", "machineGunDestroyedCount 2", "oilTankerDestroyedCount 2", "cannonGunDestroyedCount 4", "isRocketLauncherDestroyed true", "isTunnelCollider true", "xpPoint 50");
         Run("wait 0.1");
         Assert.Null(Shown("Mission Completed "));
         Set("tankDestroyedCount 7", "isTunnelCollider false");
