@@ -313,7 +313,7 @@ public class MainMenuUI : MonoBehaviour {
 		
 		// This loads resources "mission1" to "mission5". A name that is not found leaves a null
 		// entry.
-		for (int i = 0 ; i < 5; i ++)
+		for (int i = 0 ; i < MissionsThumbs.Length; i ++)
 			MissionsThumbs[i] = (Texture)Resources.Load("mission"+(i+1),typeof(Texture));
 		
 		Debug.Log("Resources loaded " + mainMenuBG + " " + mainMenuBtnBG );
